@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class BS_Ball : MonoBehaviour {
 	public enum _MoveDirection{isright,isleft,isup,isdown,isleftUp,isrightUp,isLeftDown,isrightDown,isStop};
-	GridtoMove_Ball _MoveBall;
+	GridtoMove _MoveBall;
 	public bool isright,isleft,isup,isdown,isleftUp,isrightUp,isLeftDown,isrightDown,isStop,isdeath;
 	/// <summary>
 	/// Static start position and speed are shared by every ball and overwritten by the last one to
@@ -21,7 +21,7 @@ public class BS_Ball : MonoBehaviour {
 	void Start () {
 		isdeath = false;
 		isrightUp = isrightDown = isup = isdown = isleftUp = isLeftDown = isleft = isStop = false;
-		_MoveBall = GetComponent<GridtoMove_Ball> ();
+		_MoveBall = GetComponent<GridtoMove> ();
 		_MoveBall.input = Vector2.zero;
 		posStart = transform.position;
 		_RealSpeed = _MoveBall.moveSpeed;
@@ -31,7 +31,7 @@ public class BS_Ball : MonoBehaviour {
 	{
 		isdeath = false;
 		isrightUp = isrightDown = isup = isdown = isleftUp = isLeftDown = isleft = isStop = false;
-		_MoveBall = GetComponent<GridtoMove_Ball> ();
+		_MoveBall = GetComponent<GridtoMove> ();
 		_MoveBall.input = Vector2.zero;
 		_MoveBall.isMoving = false;
 		transform.position = posStart;
@@ -43,7 +43,7 @@ public class BS_Ball : MonoBehaviour {
 	{
 		isdeath = false;
 		isrightUp = isrightDown = isup = isdown = isleftUp = isLeftDown = isleft = isStop = false;
-		_MoveBall = GetComponent<GridtoMove_Ball> ();
+		_MoveBall = GetComponent<GridtoMove> ();
 		_RealSpeed += sp;
 		_MoveBall.moveSpeed =_RealSpeed;
 		_MoveBall.input = Vector2.zero;

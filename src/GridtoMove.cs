@@ -6,7 +6,7 @@ using UnityEngine;
 /// Moves the object one grid cell per input, interpolating over time; a new step starts only after
 /// the previous one finishes.
 /// </summary>
-public class GridtoMove_Ball : MonoBehaviour {
+public class GridtoMove : MonoBehaviour {
 
     enum Orientation { Horizontal, Vertical };
     [SerializeField]

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Game : MonoBehaviour {
+    public void SetonStart() {
+    }
+}
