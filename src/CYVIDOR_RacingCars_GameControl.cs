@@ -131,13 +131,13 @@ public class CYVIDOR_RacingCars_GameControl : MonoBehaviour {
         _ManagePlayer.GetComponent<ManagePlayer>().ControlDieUpdate();
     }
     /// <summary>
-    /// Resets the state for the next entry. TotalSpeed is set to 0 here but back to 1 in Start.
+    /// Resets the state for the next entry, speed 1 as in Start.
     /// </summary>
     private void OnDisable()
     {
         SetOnStart();
         realspeedEnemyCars = 0.5f;
-        TotalSpeed = 0;
+        TotalSpeed = 1;
     }
     GameObject GetMainCar(GameObject[] ListCars) {
         foreach (GameObject g in ListCars) {
