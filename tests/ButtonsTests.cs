@@ -54,6 +54,55 @@ public class ButtonsTests
         Assert.False(scene.Menu.Started);
     }
 
+    static void Die(Shell shell)
+    {
+        ManagePlayer player = shell.Scene.Player;
+        player.Name_GameMini = "CAR";
+        player.PlayerIsdied = true;
+        player.ControlDieUpdate();
+        shell.Do("wait 2");
+    }
+
+    [Fact]
+    public void DeathsCostLivesThenTheAdOfferSavesTheGameOrEndsIt()
+    {
+        Shell shell = Harness.Play(0);
+        Scene scene = shell.Scene;
+        StorageLocal data = StorageLocal.Instance;
+        int rewarded = AdsManager.Instance.RewardedAds;
+        Die(shell);
+        Assert.Equal(1, data.getNumberLifeOfPlayer());
+        Assert.False(scene.AdsPanel.activeSelf);
+        Assert.True(scene.RacingControl.Cars.activeSelf);
+
+        Die(shell);
+        Assert.True(scene.AdsPanel.activeSelf);
+        Assert.Equal("Do you want to watch Ads for save 2 life ?", scene.Hud.txtAds.text);
+        shell.Do("yes");
+        Assert.False(scene.AdsPanel.activeSelf);
+        Assert.Equal(rewarded + 1, AdsManager.Instance.RewardedAds);
+        Assert.Equal(2, data.getNumberLifeOfPlayer());
+        Assert.True(scene.PausePanel.activeSelf);
+        shell.Do("continue");
+        shell.Do("wait 2");
+        Assert.True(scene.RacingCars.activeSelf);
+
+        Die(shell);
+        Die(shell);
+        Assert.Equal("Do you want to watch Ads for save 1 life ?", scene.Hud.txtAds.text);
+        shell.Do("yes");
+        Assert.Equal(1, data.getNumberLifeOfPlayer());
+        shell.Do("continue");
+        Die(shell);
+        Assert.True(scene.AdsPanel.activeSelf);
+        shell.Do("no");
+        Assert.False(scene.AdsPanel.activeSelf);
+        Assert.False(scene.RacingCars.activeSelf);
+        Assert.False(scene.Menu.Started);
+        Assert.Equal(2, data.getNumberLifeOfPlayer());
+        Assert.Empty(EngineRunner.Errors);
+    }
+
     [Fact]
     public void QuitEndsTheProgramAndHighScoresLastToTheNextStart()
     {
