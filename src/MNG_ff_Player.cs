@@ -36,6 +36,7 @@ public class MNG_ff_Player : MonoBehaviour {
 		_Shoot = GetComponent<Shoot> ();
 		this.canmove = this.CanAttack = this.MoveRight = this.MoveLeft = true;
 		_Move.isMoving = false;
+		_Move.input = Vector2.zero;
 		isdeath = false;
 		_Health.isdeath = false;
 		Soundmove = SoundFire = true;
