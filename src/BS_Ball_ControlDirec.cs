@@ -170,8 +170,6 @@ public class BS_Ball_ControlDirec : MonoBehaviour
         RaycastHit2D hit6 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[5].position, 1 << LayerMask.NameToLayer("Brick"));
         RaycastHit2D hit7 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[6].position, 1 << LayerMask.NameToLayer("Brick"));
         RaycastHit2D hit8 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[7].position, 1 << LayerMask.NameToLayer("Brick"));
-        // This branch deactivates the brick without adding to CurrentScore, unlike the other three
-        // branches in this group.
         if (hit5 != null && hit5.collider != null && hit5.collider.gameObject != null)
         {
             if (!isSoundMove)
@@ -191,6 +189,7 @@ public class BS_Ball_ControlDirec : MonoBehaviour
                 {
                     Ball_.Move(BS_Ball._MoveDirection.isleftUp);
                     hit5.collider.gameObject.SetActive(false);
+                    CurrentScore += 5;
                 }
             }
         }

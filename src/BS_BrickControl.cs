@@ -29,12 +29,14 @@ public class BS_BrickControl : MonoBehaviour
     public void SetOnStart()
     {
         _index = 0;
+        // A reset effect cut short by leaving the game is cleared here.
+        Actived = false;
+        EffReSet.SetActive(false);
         _ListObj[0].SetActive(true);
         for (int i = 1; i < _ListObj.Count; i++)
         {
             _ListObj[i].SetActive(false);
         }
-        _GameCtrl = GameObject.FindGameObjectWithTag("BS_GameController").GetComponent<BS_GameController>();
     }
     // Update is called once per frame
     void Update()

@@ -78,9 +78,8 @@ public class BS_GameController : MonoBehaviour
         SetSprite_BS_Brick(true);
         TotalSpeed += 1;
         Singleton<StorageLocal>.Instance._SetSpeedByGame(StorageLocal.TypeGame.BrickShot, TotalSpeed);
-        // The bonus is added to the stored Score, but the ball script rewrites Score from its own
-        // CurrentScore every frame.
-        Singleton<StorageLocal>.Instance.Score += 100;
+        // The bonus goes into the ball script's CurrentScore, which it writes to Score every frame.
+        Singleton<StorageLocal>.Instance.Score = _BallDirec.CurrentScore += 100;
         Singleton<StorageLocal>.Instance.setScore(Singleton<StorageLocal>.Instance.Score);
         AudioClip sound = SoundManager.Load("levelup");
         SoundManager.PlaySFX(sound, false, 0, float.MaxValue, float.MaxValue, new Vector3(), null, SoundDuckingSetting.DoNotDuck);

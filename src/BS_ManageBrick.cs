@@ -21,6 +21,7 @@ public class BS_ManageBrick : MonoBehaviour {
     public void SetActiveAllObj() {
         for (int i = 0; i < transform.childCount; i++) {
             transform.GetChild(i).gameObject.SetActive(true);
+            transform.GetChild(i).GetComponent<SpriteRenderer>().enabled = true;
         }
     }
 }

@@ -39,7 +39,7 @@ public class BS_Player : MonoBehaviour {
         BS_Ball _Bsball = ball.GetComponent<BS_Ball>();
         Vector3 p = ball.transform.position;
         // The ball is on the paddle when it is in the row just above it and over its width.
-        if (Mathf.Abs(p.x - transform.position.x) <= halfWidth + 0.5f && p.y > transform.position.y && p.y <= transform.position.y + 1.01f) {
+        if (Mathf.Abs(p.x - transform.position.x) < halfWidth + 0.5f && p.y > transform.position.y && p.y <= transform.position.y + 1.01f) {
             if (_Bsball.isLeftDown) {
                 _Bsball.Move(BS_Ball._MoveDirection.isleftUp);
             } else if (_Bsball.isrightDown || _Bsball.isdown) {
