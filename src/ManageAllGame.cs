@@ -302,6 +302,11 @@ public class ManageAllGame : MonoBehaviour {
             foreach (GameObject g in TempFood)
                 g.SetActive(false);
         }
+        GameObject[] TempBullet = GameObject.FindGameObjectsWithTag("Bullet");
+        if (TempBullet != null) {
+            foreach (GameObject g in TempBullet)
+                g.SetActive(false);
+        }
         GameObject[] TempBulletEnder = GameObject.FindGameObjectsWithTag("BulletEnemy");
         if (TempBulletEnder != null) {
             foreach (GameObject g in TempBulletEnder)

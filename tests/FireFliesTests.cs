@@ -148,10 +148,13 @@ public class FireFliesTests
         Shell shell = Play();
         Storage.Score = 150;
         shell.Do("right");
+        shell.Do("fire");
         shell.Do("wait 1");
         Assert.Equal("2", shell.Scene.Hud.Speed.text);
+        Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Bullet"));
         shell.Do("menu");
         Assert.Equal(0, ActiveEnemies());
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Bullet"));
         foreach (string c in new[] { "next", "next", "next", "next", "next", "next", "accept", "wait 0.02" }) shell.Do(c);
         Assert.True(shell.Scene.FireFliesGame.activeSelf);
         Assert.Equal(new Vector3(4, -2, 0), shell.Scene.FFPlayer.transform.position);
