@@ -26,7 +26,6 @@ public class GameController : MonoBehaviour {
     private Snake Neck;
     private Vector3 LastPos;
     private int Grow;
-    private bool isdeath;
 
     void Awake() {
         _GridMove = Head.GetComponent<GridtoMove>();
@@ -61,7 +60,6 @@ public class GameController : MonoBehaviour {
         Tail = null;
         Neck = null;
         Grow = 2;
-        isdeath = false;
         LastPos = new Vector3(Width / 2, Height / 2, 0);
         Head.transform.position = LastPos;
         _GridMove.enabled = true;
@@ -74,7 +72,8 @@ public class GameController : MonoBehaviour {
     /// segment, half a cell away from its half-cell box, so the two do not touch.
     /// </summary>
     void FixedUpdate() {
-        if (!isdeath && HeadCell() != LastPos) {
+        Vector3 cell = new Vector3(Mathf.RoundToInt(Head.transform.position.x), Mathf.RoundToInt(Head.transform.position.y), 0);
+        if (_GridMove.enabled && cell != LastPos) {
             Snake s = Instantiate(BodyPrefab, LastPos, Quaternion.identity).GetComponent<Snake>();
             if (Tail == null) {
                 Tail = s;
@@ -89,16 +88,15 @@ public class GameController : MonoBehaviour {
                 Tail = t.GetNext();
                 t.RemoveTail();
             }
-            LastPos = HeadCell();
+            LastPos = cell;
         }
     }
 
-    Vector3 HeadCell() {
-        return new Vector3(Mathf.RoundToInt(Head.transform.position.x), Mathf.RoundToInt(Head.transform.position.y), 0);
-    }
-
+    /// <summary>
+    /// A head that GridtoMove no longer moves is dead: nothing more counts until a new round.
+    /// </summary>
     void OnHit(string tag) {
-        if (isdeath) {
+        if (!_GridMove.enabled) {
             return;
         }
         if (tag == "Food") {
@@ -109,7 +107,6 @@ public class GameController : MonoBehaviour {
             SetSpeed();
             InstantFood();
         } else {
-            isdeath = true;
             _GridMove.StopAllCoroutines();
             _GridMove.enabled = false;
             StartCoroutine(ActiveEffectDeath());
