@@ -163,7 +163,7 @@ public class GridMove : MonoBehaviour
     {
     }
     /// <summary>
-    /// Speeds up an auto tank. a shortens timeAutoMove, c lowers timeAttack, and d is applied to
+    /// Speeds up an auto tank. a shortens timeAutoMove, c lowers timeAttack, and d lowers
     /// TimeAutoAttack. Both attack timers are floored at 0.25. The b parameter is unused.
     /// </summary>
     public void setspeedAuto(float a,float b,float c,float d)
@@ -182,8 +182,7 @@ public class GridMove : MonoBehaviour
         }
         if (_TankAuToAttank.TimeAutoAttack > d && _TankAuToAttank.TimeAutoAttack >= 0.25f)
         {
-            // This adds d rather than subtracting it, so TimeAutoAttack grows with each level.
-            _TankAuToAttank.TimeAutoAttack += d;
+            _TankAuToAttank.TimeAutoAttack -= d;
         }
         else if (_TankAuToAttank.TimeAutoAttack < 0.25f)
         {
@@ -199,6 +198,8 @@ public class GridMove : MonoBehaviour
         isdeath = false;
         isMoving = false;
         Canmoving = true;
+        // Deactivation stops DelayShoot and DelaySoundmove before they set these back.
+        canAttack = Soundmove = true;
         isup = true;
         _stas = Status.Manual;
         isleft = isright = isdown = false;
