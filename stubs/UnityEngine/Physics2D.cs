@@ -10,7 +10,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger = true;
         internal virtual Box Box => new Box(transform.position, Vector2.zero);
     }
 

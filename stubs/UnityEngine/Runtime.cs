@@ -26,7 +26,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Space }
+    public enum KeyCode { Space }
 
     public static class Input
     {
@@ -111,7 +111,6 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
     public class Texture2D : Object { }
-    public class Sprite : Object { }
 
     public class Renderer : Component
     {
@@ -122,11 +121,7 @@ namespace UnityEngine
     }
 
     /// <summary>Missing art is a blank placeholder: a sprite renderer with nothing to draw.</summary>
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite;
-        public Color color = Color.white;
-    }
+    public class SpriteRenderer : Renderer { }
 
     public static class SortingLayer
     {
