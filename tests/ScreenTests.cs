@@ -14,9 +14,11 @@ public class ScreenTests
         StorageLocal.Instance.SetHighScoreByNameGame(90, StorageLocal.TypeGame.Tank);
         StorageLocal.Instance._SetSpeedByGame(StorageLocal.TypeGame.Tank, 2);
         StorageLocal.Instance.SetNumberLifeOfPlayer(3);
+        string before = System.DateTime.Now.ToShortTimeString();
         shell.Do("wait 0.02");
         string screen = shell.Show();
-        Assert.StartsWith("Score: 20  High score: 90  Speed: 2  Lives: 3  Sound:ON  " + System.DateTime.Now.ToShortTimeString(), screen);
+        Assert.StartsWith("Score: 20  High score: 90  Speed: 2  Lives: 3  Sound:ON  ", screen);
+        Assert.Contains(shell.Scene.Hud.lbltime.text, new[] { before, System.DateTime.Now.ToShortTimeString() });
         Assert.Contains("Game: Tank", screen);
     }
 
