@@ -56,10 +56,8 @@ namespace UnityEngine
             EngineRunner.Register(this);
         }
 
-        internal GameObject(string name, bool register)
-        {
-            this.name = name;
-        }
+        /// <summary>For Instantiate: it fills in the copy, its transform too, and registers it once the copy is whole.</summary>
+        internal GameObject() { }
 
         public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
