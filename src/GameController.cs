@@ -64,7 +64,10 @@ public class GameController : MonoBehaviour {
         Head.transform.position = LastPos;
         _GridMove.enabled = true;
         SetSpeed();
-        InstantFood();
+        // A restart that runs after the game was left places no food in another game.
+        if (gameObject.activeInHierarchy) {
+            InstantFood();
+        }
     }
 
     /// <summary>
@@ -86,6 +89,8 @@ public class GameController : MonoBehaviour {
             } else {
                 Snake t = Tail;
                 Tail = t.GetNext();
+                // Destroy waits for the frame's end: the cell the tail leaves is free on this step.
+                t.gameObject.SetActive(false);
                 t.RemoveTail();
             }
             LastPos = cell;

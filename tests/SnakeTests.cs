@@ -112,11 +112,25 @@ public class SnakeTests
         Assert.True(Head.GetComponent<GridtoMove>().enabled);
         Step(shell, "up");
         Eat(shell);
+        // With three segments the head follows the tail into the cell that the tail leaves on the same step.
+        foreach (string key in new[] { "right", "down", "left" }) Step(shell, key);
+        Assert.True(Head.GetComponent<GridtoMove>().enabled);
+        Step(shell, "up");
         Eat(shell);
         foreach (string key in new[] { "right", "down", "left" }) Step(shell, key);
         Assert.False(Head.GetComponent<GridtoMove>().enabled);
         AssertNewRound(shell);
         Assert.Contains("Lives: 1", shell.Show());
+    }
+
+    [Fact]
+    public void LeavingDuringADeathLeavesNoFoodInTheNextGame()
+    {
+        Shell shell = PlayHeadingUp();
+        while (Head.GetComponent<GridtoMove>().enabled) shell.Do("wait 0.1");
+        foreach (string c in new[] { "wait 0.9", "menu", "next", "accept", "wait 3" }) shell.Do(c);
+        Assert.Contains("Game: Racing Cars", shell.Show());
+        Assert.Empty(Food);
     }
 
     [Fact]
