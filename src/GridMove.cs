@@ -197,6 +197,7 @@ public class GridMove : MonoBehaviour
     {
         isdeath = false;
         isMoving = false;
+        input = Vector2.zero;
         Canmoving = true;
         // Deactivation stops DelayShoot and DelaySoundmove before they set these back.
         canAttack = Soundmove = true;
@@ -559,9 +560,15 @@ public class GridMove : MonoBehaviour
         isMoving = false;
         yield return 0;
     }
+    /// <summary>
+    /// Only the player tank is revived here: an enemy keeps Auto, so that SetonStart2_E resets it as an enemy.
+    /// </summary>
     public void OnDisable()
     {
-        SetonStartPlayer();
+        if (_stas == Status.Manual)
+        {
+            SetonStartPlayer();
+        }
         transform.localPosition=new Vector2(-0.18f,-0.07f);
     }
     public enum Status

@@ -183,5 +183,11 @@ public class TankTests
         Assert.Equal("0 0", shell.Scene.Hud.Score.text + " " + shell.Scene.Hud.Speed.text);
         Do(shell, "fire", "wait 0.1");
         Assert.Contains(Active("Bullet"), b => Math.Round(b.transform.position.x, 3) == 4.5);
+        // The first press after a restart goes the way it says, not the way the last game went.
+        Hold(shell, "up", 6);
+        Assert.Equal(Start + new Vector3(0, 1), tank.transform.position);
+        // The enemies start as slow as in the first game.
+        shell.Do("wait 2.1");
+        Assert.All(Active("Enemy"), e => Assert.Equal(0.5f, e.GetComponent<GridMove>().moveSpeed));
     }
 }
