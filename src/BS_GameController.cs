@@ -23,6 +23,7 @@ public class BS_GameController : MonoBehaviour
     public GameObject bs_Bcc;
     private BS_BrickControl bs_brickcontrol;
     private BS_Ball_ControlDirec _BallDirec;
+    private float _FirstBallSpeed;
     public int TotalSpeed;
     public bool isSoundSpeedup;
     // Use this for initialization
@@ -33,6 +34,7 @@ public class BS_GameController : MonoBehaviour
         countdeath = 0;
         _BallScr = _Ball.GetComponent<BS_Ball>();
         _BallDirec = _Ball.GetComponent<BS_Ball_ControlDirec>();
+        _FirstBallSpeed = _Ball.GetComponent<GridtoMove>().moveSpeed;
         _ManagePlayer = GameObject.Find("ManageGame").GetComponent<ManagePlayer>();
         // This brick list is searched again in SetSprite_BS_Brick, because FindGameObjectsWithTag
         // returns only active objects at the time of the call.
@@ -153,7 +155,7 @@ public class BS_GameController : MonoBehaviour
     }
     /// <summary>
     /// Fully resets this mini-game whenever the object is disabled, so the next activation starts
-    /// from set 0 with a score of 0.
+    /// from set 0 with a score of 0, at speed 0 with the ball at its first speed.
     /// </summary>
     private void OnDisable()
     {
@@ -163,5 +165,7 @@ public class BS_GameController : MonoBehaviour
         SetOnStart_2();
         bs_brickcontrol.SetOnStart();
         _BallDirec.CurrentScore = 0;
+        TotalSpeed = 0;
+        _BallScr.SetOnStart(_FirstBallSpeed - BS_Ball._RealSpeed);
     }
 }

@@ -137,6 +137,12 @@ public class BrickShotTests
         Assert.True(scene.BrickSets._ListObj[0].activeSelf && !scene.BrickSets._ListObj[1].activeSelf);
         Assert.All(Bricks(0), b => Assert.True(b.activeSelf));
         Assert.Contains("Score: 200 ", shell.Show());
+        shell.Do("menu");
+        foreach (string c in new[] { "next", "next", "next", "next", "next", "accept", "wait 0.1" }) shell.Do(c);
+        Assert.Equal(4, scene.BrickBall.GetComponent<GridtoMove>().moveSpeed);
+        foreach (GameObject b in Bricks(0)) b.SetActive(false);
+        shell.Do("wait 1.1");
+        Assert.Contains("Speed: 1 ", shell.Show());
     }
 
     [Theory]
