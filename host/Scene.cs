@@ -12,6 +12,7 @@ public partial class Scene
     public Control_ButtonGame Buttons;
     public Control_txt Hud;
     public ObjectPool Pool;
+    public chupscreen Shots;
     public GameObject RacingCars, TankGame, SnakeHunterGame, CrossTheRoad, BrickShot, FireFliesGame, Tetris;
     public GameObject PanelLife, AdsPanel, PausePanel, BtnControl, DeathEffect, BtnReSet;
     /// <summary>Each game root's name and the world box its picture shows: left, bottom, right, top.</summary>
@@ -66,6 +67,10 @@ public partial class Scene
         PausePanel.SetActive(false);
         GameObject updatePopUp = Make("UpdatePopUp", Canvas);
         updatePopUp.SetActive(false);
+
+        // The screenshot script, on the camera; at 50 frames a second a frame keeps the stand-in's 0.02 s of game time.
+        Shots = Make("Main Camera", null).AddComponent<chupscreen>();
+        Shots.frameRate = 50;
 
         DeathEffect = Make("EffectDeath", null);
         DeathEffect.AddComponent<SoundEffectDeathScript>();

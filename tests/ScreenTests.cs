@@ -43,10 +43,10 @@ public class ScreenTests
     {
         Shell shell = Harness.Start();
         string folder = Path.Combine(Path.GetTempPath(), "shots" + System.Guid.NewGuid());
-        chupscreen shots = new GameObject("Camera").AddComponent<chupscreen>();
+        chupscreen shots = shell.Scene.Shots;
         shots.folder = folder;
-        shots.timechup = 2;
-        shell.Do("wait 0.14");
+        Directory.CreateDirectory(folder);
+        shell.Do("wait 10.1");
         string[] files = Directory.GetFiles(folder);
         Assert.Equal(2, files.Length);
         Assert.All(files, f => Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(f).Take(4)));
