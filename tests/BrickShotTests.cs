@@ -20,6 +20,12 @@ public class BrickShotTests
         return Enumerable.Range(0, s.childCount).Select(i => s.GetChild(i).gameObject).ToArray();
     }
 
+    /// <summary>From the game through the menu into Brick Shot again.</summary>
+    static void PlayAgain(Shell shell)
+    {
+        foreach (string c in new[] { "menu", "next", "next", "next", "next", "next", "accept", "wait 0.1" }) shell.Do(c);
+    }
+
     /// <summary>Puts the ball at rest at (x, y), heading d.</summary>
     static void Place(float x, float y, D d)
     {
@@ -47,8 +53,7 @@ public class BrickShotTests
         shell.Do("fire");
         shell.Do("wait 2");
         Assert.NotEqual("0", scene.Hud.Score.text);
-        shell.Do("menu");
-        foreach (string c in new[] { "next", "next", "next", "next", "next", "accept", "wait 0.1" }) shell.Do(c);
+        PlayAgain(shell);
         Assert.StartsWith("Score: 0 ", shell.Show());
         Assert.All(Bricks(0), b => Assert.True(b.activeSelf));
         Assert.Empty(EngineRunner.Errors);
@@ -137,8 +142,7 @@ public class BrickShotTests
         Assert.True(scene.BrickSets._ListObj[0].activeSelf && !scene.BrickSets._ListObj[1].activeSelf);
         Assert.All(Bricks(0), b => Assert.True(b.activeSelf));
         Assert.Contains("Score: 200 ", shell.Show());
-        shell.Do("menu");
-        foreach (string c in new[] { "next", "next", "next", "next", "next", "accept", "wait 0.1" }) shell.Do(c);
+        PlayAgain(shell);
         Assert.Equal(4, scene.BrickBall.GetComponent<GridtoMove>().moveSpeed);
         foreach (GameObject b in Bricks(0)) b.SetActive(false);
         shell.Do("wait 1.1");
@@ -155,8 +159,7 @@ public class BrickShotTests
         else foreach (GameObject b in Bricks(0)) b.SetActive(false);
         shell.Do("wait 0.5");
         Assert.False(scene.BrickBall.gameObject.activeSelf);
-        shell.Do("menu");
-        foreach (string c in new[] { "next", "next", "next", "next", "next", "accept", "wait 0.1" }) shell.Do(c);
+        PlayAgain(shell);
         Assert.False(scene.BrickSets.EffReSet.activeSelf);
         Assert.Equal(12, Bricks(0).Count(b => b.activeSelf && b.GetComponent<SpriteRenderer>().enabled));
         foreach (GameObject b in Bricks(0)) b.SetActive(false);
