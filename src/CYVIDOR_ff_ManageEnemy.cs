@@ -111,9 +111,9 @@ public class CYVIDOR_ff_ManageEnemy : MonoBehaviour {
 			b.GetComponent<CYVIDOR_ff_Enemy_Control> ().SetonStart();
 			MyGameObj.Add(b);
 		}
-		// Removing from MyGameObj shifts later entries, so after a removal index i refers to a
-		// different enemy than spawn point i.
-		for (int i = 0; i < _Random.Count; i++) {
+		// From the last spawn point back, so a removal from MyGameObj shifts only entries already
+		// passed and index i is still spawn point i.
+		for (int i = ListPostEnemy.Length - 1; i >= 0; i--) {
 			for (int j = 0; j < _Random.Count; j++) {
 				if (i == _Random [j]) {
 					if (i < MyGameObj.Count) {

@@ -20,6 +20,11 @@ public class Shoot : MonoBehaviour {
     public void _TankShoot()
     {
         GameObject Bullet = obj.GetObjectInPooled(NamePref);
+        // The pool has no free bullet while all of them are in flight: no shot then.
+        if (Bullet == null)
+        {
+            return;
+        }
         // Tank bullets are parented to the tank's parent, so they move with the level but not with
         // the turret.
         Bullet.transform.parent = transform.parent;
@@ -53,6 +58,10 @@ public class Shoot : MonoBehaviour {
     public void _FlyShot()
     {
         GameObject Bullet = obj.GetObjectInPooled(NamePref);
+        if (Bullet == null)
+        {
+            return;
+        }
         Bullet.transform.position = PosAttack.position;
         BulletScr _BulletScr = Bullet.GetComponent<BulletScr>();
         direction = Vector2.up;

@@ -98,6 +98,27 @@ public class FireFliesTests
     }
 
     [Fact]
+    public void EveryRowLeavesAGap()
+    {
+        for (int seed = 0; seed < 20; seed++)
+        {
+            Random.InitState(seed);
+            Transform parent = Harness.Play(5).Scene.FFParrentEnem.transform;
+            Assert.InRange(Enumerable.Range(0, parent.childCount).Count(i => parent.GetChild(i).gameObject.activeSelf), 1, 9);
+        }
+    }
+
+    [Fact]
+    public void WithEveryBulletInFlightFireShootsNothing()
+    {
+        Shell shell = Play();
+        Harness.EmptyPool(shell, "Bullet_ff");
+        shell.Do("fire");
+        shell.Do("wait 0.1");
+        Assert.Empty(EngineRunner.Errors);
+    }
+
+    [Fact]
     public void SpeedLevelRisesPastEachHundredPointsAndTheRowsComeFaster()
     {
         Shell shell = Play();

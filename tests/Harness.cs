@@ -26,4 +26,14 @@ public static class Harness
         shell.Do("wait 0.1");
         return shell;
     }
+
+    /// <summary>Puts every free pooled copy of a prefab in play, far from the field, so that the pool has none left.</summary>
+    public static void EmptyPool(Shell shell, string prefab)
+    {
+        for (GameObject b; (b = shell.Scene.Pool.GetObjectInPooled(prefab)) != null;)
+        {
+            b.transform.position = new Vector3(100, 100, 0);
+            b.SetActive(true);
+        }
+    }
 }

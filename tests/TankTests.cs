@@ -169,6 +169,15 @@ public class TankTests
     }
 
     [Fact]
+    public void WithEveryBulletInFlightFireShootsNothing()
+    {
+        Shell shell = Play();
+        Harness.EmptyPool(shell, "Bullet_Tank");
+        Do(shell, "fire", "wait 0.1");
+        Assert.Empty(EngineRunner.Errors);
+    }
+
+    [Fact]
     public void LeavingAndEnteringAgainStartsClean()
     {
         Shell shell = Play();
