@@ -73,9 +73,9 @@ public partial class Scene
         Shots.frameRate = 50;
 
         DeathEffect = Make("EffectDeath", null);
+        DeathEffect.SetActive(false);
         DeathEffect.AddComponent<SoundEffectDeathScript>();
         DeathEffect.AddComponent<EffectDeath>().btnReset = BtnReSet;
-        DeathEffect.SetActive(false);
 
         RacingCars = Root("RacingCars", "Racing Cars");
         TankGame = Root("TankGame", "Tank");

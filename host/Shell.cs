@@ -66,7 +66,7 @@ public class Shell
         if (root != null) text.AppendLine("Game: " + Scene.Views[root].title);
         else if (menu.Started) text.AppendLine("Menu preview: " + Scene.Views.Values.ElementAt(menu._index).title);
         else text.AppendLine("Menu: press next, prev or accept");
-        string panels = string.Join(", ", new[] { Scene.PausePanel, Scene.AdsPanel, Scene.DeathEffect, Scene.BtnControl }
+        string panels = string.Join(", ", new[] { Scene.PausePanel, Scene.AdsPanel, Scene.DeathEffect, Scene.BtnControl, Scene.BtnReSet }
             .Where(p => p.activeInHierarchy).Select(p => p == Scene.AdsPanel ? $"{p.name} \"{hud.txtAds.text}\"" : p.name));
         if (panels != "") text.AppendLine("Open: " + panels);
         if (root != null) Picture(text, Scene.Views[root]);

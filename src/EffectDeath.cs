@@ -3,7 +3,7 @@ using UnityEngine;
 public class EffectDeath : MonoBehaviour
 {
     public GameObject btnReset;
-    void OnStart()
+    void OnEnable()
     {
         btnReset.SetActive(false);
     }

@@ -82,6 +82,7 @@ public class CrossTheRoadTests
         Press(shell, "up");
         Assert.Null(Player());
         Assert.True(shell.Scene.DeathEffect.activeSelf);
+        Assert.False(shell.Scene.BtnReSet.activeSelf);
         shell.Do("wait 0.8");
         Assert.Equal(1, StorageLocal.Instance.getNumberLifeOfPlayer());
         shell.Do("wait 1.6");
