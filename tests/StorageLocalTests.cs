@@ -22,7 +22,7 @@ public class StorageLocalTests
     }
 
     [Fact]
-    public void LivesAreTakenOnlyFromOneToTenAndNeverDownToZero()
+    public void LivesAreTakenFromOneUpAndNeverDownToZero()
     {
         StorageLocal data = Fresh();
         Assert.False(data.SubLifeToPlayer(2));
@@ -31,8 +31,8 @@ public class StorageLocalTests
         Assert.Equal(1, data.getNumberLifeOfPlayer());
         Assert.False(data.SubLifeToPlayer(1));
         data.SetNumberLifeOfPlayer(11);
-        Assert.False(data.SubLifeToPlayer(1));
-        Assert.Equal(11, data.getNumberLifeOfPlayer());
+        Assert.True(data.SubLifeToPlayer(1));
+        Assert.Equal(10, data.getNumberLifeOfPlayer());
     }
 
     [Fact]

@@ -88,9 +88,9 @@ namespace Assets.Scripts.Singleton
             {
                 
 
-                // Subtracts only while stored life is between 1 and 10. A result of 0 or less is
+                // Subtracts only while stored life is at least 1. A result of 0 or less is
                 // not saved and returns false: 2 minus 3 leaves 2.
-                if (LifeOfPlayer <=10  && LifeOfPlayer >= 1)
+                if (LifeOfPlayer >= 1)
                 {
                     LifeOfPlayer = LifeOfPlayer - number;
 
