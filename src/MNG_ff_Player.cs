@@ -86,7 +86,7 @@ public class MNG_ff_Player : MonoBehaviour {
 			}
 			if (CnControls.CnInputManager.GetButton ("Fire1")||Input.GetKey(KeyCode.Space)) {
 				if (CanAttack == true) {	
-					if (SoundFire == true) {
+					if (SoundFire == true && !_Move.isMoving) {
 						SoundManager.PlaySFX (SoundManager.Load("shoot"));
 						StartCoroutine (DelaySound ());
 					}
