@@ -40,10 +40,10 @@ public class BS_Ball_ControlDirec : MonoBehaviour
         Debug.DrawLine(transform.position, Poss[1].position, Color.blue);
         // The mask is built from the "Brick" layer name; if that layer does not exist, NameToLayer
         // gives -1 and the shift yields a mask that does not match the brick layer.
-        RaycastHit2D hit1 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[0].position, 1 << LayerMask.NameToLayer("Brick"));
-        RaycastHit2D hit2 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[1].position, 1 << LayerMask.NameToLayer("Brick"));
-        RaycastHit2D hit3 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[2].position, 1 << LayerMask.NameToLayer("Brick"));
-        RaycastHit2D hit4 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[3].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit1 = Physics2D.Linecast(transform.position, Poss[0].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit2 = Physics2D.Linecast(transform.position, Poss[1].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit3 = Physics2D.Linecast(transform.position, Poss[2].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit4 = Physics2D.Linecast(transform.position, Poss[3].position, 1 << LayerMask.NameToLayer("Brick"));
         // RaycastHit2D is a struct, so the null comparison is always true; the collider check is
         // what actually detects a hit.
         if (hit1 != null && hit1.collider != null && hit1.collider.gameObject != null)
@@ -166,10 +166,10 @@ public class BS_Ball_ControlDirec : MonoBehaviour
         }
         // In the second group a brick is only removed and scored for certain incoming diagonals;
         // for any other direction the ball is only redirected and the brick stays.
-        RaycastHit2D hit5 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[4].position, 1 << LayerMask.NameToLayer("Brick"));
-        RaycastHit2D hit6 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[5].position, 1 << LayerMask.NameToLayer("Brick"));
-        RaycastHit2D hit7 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[6].position, 1 << LayerMask.NameToLayer("Brick"));
-        RaycastHit2D hit8 = Physics2D.Linecast((Vector2)transform.position, (Vector2)Poss[7].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit5 = Physics2D.Linecast(transform.position, Poss[4].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit6 = Physics2D.Linecast(transform.position, Poss[5].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit7 = Physics2D.Linecast(transform.position, Poss[6].position, 1 << LayerMask.NameToLayer("Brick"));
+        RaycastHit2D hit8 = Physics2D.Linecast(transform.position, Poss[7].position, 1 << LayerMask.NameToLayer("Brick"));
         if (hit5 != null && hit5.collider != null && hit5.collider.gameObject != null)
         {
             if (!isSoundMove)

@@ -20,8 +20,8 @@ public class BS_ControlBallWhenCollisionCorner : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        RaycastHit2D hit1 = Physics2D.Linecast((Vector2)ListPosCheck[0].position, (Vector2)ListPosCheck[1].position, 1 << LayerMask.NameToLayer("Ball"));
-        RaycastHit2D hit2 = Physics2D.Linecast((Vector2)ListPosCheck[2].position, (Vector2)ListPosCheck[3].position, 1 << LayerMask.NameToLayer("Ball"));
+        RaycastHit2D hit1 = Physics2D.Linecast(ListPosCheck[0].position, ListPosCheck[1].position, 1 << LayerMask.NameToLayer("Ball"));
+        RaycastHit2D hit2 = Physics2D.Linecast(ListPosCheck[2].position, ListPosCheck[3].position, 1 << LayerMask.NameToLayer("Ball"));
         Debug.DrawLine(ListPosCheck[0].position, ListPosCheck[1].position, Color.red);
         Debug.DrawLine(ListPosCheck[2].position, ListPosCheck[3].position, Color.red);
         if (hit1 != null && hit1.collider != null)

@@ -159,8 +159,8 @@ public class ManageActiveTankEnemy : MonoBehaviour {
                             SoundManager.PlaySFX(SoundManager.Load("levelup"));
                             // The level-up is applied to only one tank, the one just spawned. The
                             // earlier guard means it only happens when a spawn succeeds.
-                            go.GetComponent<GridMove>().setspeedAuto(0.5f * (float)TotalSpeed, 1f * (float)TotalSpeed, 0.05f, 0.05f);
-                            UpdateSpeedAllEnemy((float)TotalSpeed + 1f);
+                            go.GetComponent<GridMove>().setspeedAuto(0.5f * TotalSpeed, 1f * TotalSpeed, 0.05f, 0.05f);
+                            UpdateSpeedAllEnemy(TotalSpeed + 1f);
                             // The spawn interval drops by 0.25 per level, from 2 down to a floor
                             // of 0.5. Example: 2, 1.75, ... 0.5 after six levels.
                             if (timeActive > 0.5f)

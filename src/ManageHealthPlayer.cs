@@ -32,7 +32,7 @@ public class ManageHealthPlayer : MonoBehaviour {
                 {
                     // PosUpDown needs at least six entries, since indexes 2 to 5 are read here.
                     TankChild.SetActive(false);
-                    GameObject b = Instantiate(Effect, PosUpDown[3].position, Quaternion.identity) as GameObject;
+                    GameObject b = Instantiate(Effect, PosUpDown[3].position, Quaternion.identity);
                     Destroy(b, 1);
                     died = true;
                     StartCoroutine(DelayDisableTank(1));
@@ -40,7 +40,7 @@ public class ManageHealthPlayer : MonoBehaviour {
                 else if (!_TankGrid.canleft && !_TankGrid.candown)
                 {
                     TankChild.SetActive(false);
-                    GameObject c = Instantiate(Effect, PosUpDown[4].position, Quaternion.identity) as GameObject;
+                    GameObject c = Instantiate(Effect, PosUpDown[4].position, Quaternion.identity);
                     Destroy(c, 1);
                     died = true;
                     StartCoroutine(DelayDisableTank(1));
@@ -49,7 +49,7 @@ public class ManageHealthPlayer : MonoBehaviour {
                 {
 
                     TankChild.SetActive(false);
-                    GameObject d = Instantiate(Effect, PosUpDown[5].position, Quaternion.identity) as GameObject;
+                    GameObject d = Instantiate(Effect, PosUpDown[5].position, Quaternion.identity);
                     Destroy(d, 1);
                     died = true;
                     StartCoroutine(DelayDisableTank(1));
@@ -57,7 +57,7 @@ public class ManageHealthPlayer : MonoBehaviour {
                 else if (!_TankGrid.canright && !_TankGrid.canup)
                 {
                     TankChild.SetActive(false);
-                    GameObject e = Instantiate(Effect, PosUpDown[2].position, Quaternion.identity) as GameObject;
+                    GameObject e = Instantiate(Effect, PosUpDown[2].position, Quaternion.identity);
                     Destroy(e, 1);
                     died = true;
                     StartCoroutine(DelayDisableTank(1));
@@ -65,7 +65,7 @@ public class ManageHealthPlayer : MonoBehaviour {
                 else if (!_TankGrid.canleft)
                 {
                     TankChild.SetActive(false);
-                    GameObject f = Instantiate(Effect, PosUpDown[3].position, Quaternion.identity) as GameObject;
+                    GameObject f = Instantiate(Effect, PosUpDown[3].position, Quaternion.identity);
                     Destroy(f, 1);
                     died = true;
                     StartCoroutine(DelayDisableTank(1));
@@ -73,7 +73,7 @@ public class ManageHealthPlayer : MonoBehaviour {
                 else
                 {
                     TankChild.SetActive(false);
-                    GameObject m = Instantiate(Effect, PosUpDown[2].position, Quaternion.identity) as GameObject;
+                    GameObject m = Instantiate(Effect, PosUpDown[2].position, Quaternion.identity);
                     Destroy(m, 0.75f);
                     died = true;
                     StartCoroutine(DelayDisableTank(0.5f));

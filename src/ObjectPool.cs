@@ -24,7 +24,7 @@ public class ObjectPool : MonoBehaviour {
 	void Start () {
 		foreach (ObjectPooled b in ListObjects) {
 			for (int i = 0; i <b.Count ; i ++) {
-			GameObject a = (GameObject) Instantiate (b.ObjectPrefbs);
+			GameObject a = Instantiate (b.ObjectPrefbs);
 				a.SetActive (false);
 				b.ListGameObjectPooleds.Add (a);
 			}
