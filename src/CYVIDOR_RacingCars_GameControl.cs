@@ -26,7 +26,6 @@ public class CYVIDOR_RacingCars_GameControl : MonoBehaviour {
     public float realspeedEnemyCars;
     public int TotalSpeed = 1;
 
-    GameObject temp;
     void Start() {
         CanisSpeedUp = false;
         StartCoroutine(DelayCanSpeedUp());
@@ -108,14 +107,13 @@ public class CYVIDOR_RacingCars_GameControl : MonoBehaviour {
             }
         }
         ManageEnemy.GetComponent<CYVIDOR_RacingCars_Manage_Enemy>().SetSpeedEnemy(speedEnemyCars);
-        temp = Cars;
-        if (temp != null && temp.GetComponent<CYVIDOR_RacingCars_PlayerCar>() != null) {
+        if (Cars != null && Cars.GetComponent<CYVIDOR_RacingCars_PlayerCar>() != null) {
             // countdeath stops the death sequence from firing again while the player stays dead.
-            if (temp.GetComponent<CYVIDOR_RacingCars_PlayerCar>().isdeath && countdeath==0) {
+            if (Cars.GetComponent<CYVIDOR_RacingCars_PlayerCar>().isdeath && countdeath==0) {
                 isSpeedUp = false;
                 ParrentEnemMoveSpeed.GetComponent<CYVIDOR_RacingCars_Automove>().enabled = false;
-                temp.GetComponent<CYVIDOR_RacingCars_PlayerCar>()._canmove(false);
-                temp.SetActive(false);
+                Cars.GetComponent<CYVIDOR_RacingCars_PlayerCar>()._canmove(false);
+                Cars.SetActive(false);
                 _isStop = true;
                 countdeath = 1;
                 ControlEffectDeath.SetActive(true);

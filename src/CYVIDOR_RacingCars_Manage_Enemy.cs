@@ -97,8 +97,7 @@ public class CYVIDOR_RacingCars_Manage_Enemy : MonoBehaviour {
         ParrrentAutomove.GetComponent<CYVIDOR_RacingCars_Automove>().timeAutomove = Speed;
     }
     public void SetTimeActiveEnemy(float time) {
-        float _Time = Random.Range(0,time);
-        timeActive = _Time;
+        timeActive = Random.Range(0,time);
     }
     /// <summary>
     /// Clears the stop flag so that spawning is not left blocked when the game is entered again.

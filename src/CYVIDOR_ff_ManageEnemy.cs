@@ -89,10 +89,9 @@ public class CYVIDOR_ff_ManageEnemy : MonoBehaviour {
 		int _Number = Random.Range (1, ListPostEnemy.Length);
 		List<int> _Random = new List<int> ();
 		for (int i = 0; i < _Number; i++) {
-			int _Query = 0;
 			// Picks distinct indices below Length-1, so the last spawn point is never chosen; with
 			// too few candidates this loop never ends.
-			_Query = Random.Range (0, ListPostEnemy.Length-1);
+			int _Query = Random.Range (0, ListPostEnemy.Length-1);
 			do
 			{
 				while (_Random.Contains (_Query)) {

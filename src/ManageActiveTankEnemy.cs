@@ -81,10 +81,9 @@ public class ManageActiveTankEnemy : MonoBehaviour {
             {
                 if (countime > timeActive)
                 {
-                    int random = 0;
                     // Picks a spawn point from 0 to 4, so ListPos needs at least five entries.
                     // Index 5 in the branches below is never chosen.
-                    random = Random.Range(0, 5);
+                    int random = Random.Range(0, 5);
                     // An occupied point wastes this spawn tick, because countime is still reset
                     // below.
                     if (ListPos[random].GetComponent<CheckCollisionOtherObject>().Collissioned == false)//spawn when Collissioned false

@@ -253,8 +253,7 @@ public class ManageAllGame : MonoBehaviour {
         // The first activation relies on the game's own Start; later activations need an explicit
         // reset, and count marks which case applies.
         if (count != 0) {
-            GameController mtemp = GameObject.Find("GameController").GetComponent<GameController>();
-            mtemp.SetOnStart();
+            GameObject.Find("GameController").GetComponent<GameController>().SetOnStart();
         } else {
             count++;
         }
@@ -264,8 +263,7 @@ public class ManageAllGame : MonoBehaviour {
         RacingCars.SetActive(true);
         // StopActiveCar is released so that spawning resumes when Racing is entered again.
         if (count != 0) {
-            CYVIDOR_RacingCars_Manage_Enemy mtemp = GameObject.Find("EnemyCarPooled").GetComponent<CYVIDOR_RacingCars_Manage_Enemy>();
-            mtemp.StopActiveCar = false;
+            GameObject.Find("EnemyCarPooled").GetComponent<CYVIDOR_RacingCars_Manage_Enemy>().StopActiveCar = false;
         } else {
             count++;
         }
