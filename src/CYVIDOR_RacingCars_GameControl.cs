@@ -61,10 +61,10 @@ public class CYVIDOR_RacingCars_GameControl : MonoBehaviour {
     /// Lowers the scroll interval, which speeds the game up. The check happens before subtracting,
     /// so the value can dip once below 0, e.g. 0.02 - 0.05 = -0.03.
     /// </summary>
-    public void SetSpeedRacingCarControl(float sb_e) {
+    public void SetSpeedRacingCarControl(float step) {
         if(realspeedEnemyCars > 0)
         {
-            realspeedEnemyCars -= sb_e;
+            realspeedEnemyCars -= step;
         }
         else
         {

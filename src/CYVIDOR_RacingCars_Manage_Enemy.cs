@@ -16,7 +16,7 @@ public class CYVIDOR_RacingCars_Manage_Enemy : MonoBehaviour {
     public bool CanActive = true;
     public bool StopActiveCar;
     public GameObject ParrrentAutomove;
-    GameObject temp;
+    GameObject _LastCar;
     float r;
     void Start() {
         obj = GameObject.Find("ObjectPooled").GetComponent<ObjectPool>();
@@ -44,10 +44,10 @@ public class CYVIDOR_RacingCars_Manage_Enemy : MonoBehaviour {
                 } else {
                     // Once a car has spawned, no other spawns until that car has moved down to y =
                     // 16 or lower; this keeps cars spaced apart.
-                    if (temp != null) {
-                        if (temp.transform.position.y <= 16) {
+                    if (_LastCar != null) {
+                        if (_LastCar.transform.position.y <= 16) {
                             CanActive = true;
-                            temp = null;
+                            _LastCar = null;
                         }
                     }
                 }
@@ -57,27 +57,27 @@ public class CYVIDOR_RacingCars_Manage_Enemy : MonoBehaviour {
         }
     }
     private int GetNumberCarEnemyActive() {
-        int temp = 0;
+        int count = 0;
         GameObject[] ListEnemy = GameObject.FindGameObjectsWithTag("Enemy");
         for (int i = 0; i < ListEnemy.Length; i++) {
             if (ListEnemy[i].activeSelf) {
-                temp++;
+                count++;
             }
         }
-        return temp;
+        return count;
     }
     private void SetupGameObject() {
         
         // The upper bound of Random.Range is exclusive for ints, so only the first two spawn
         // points are used.
         _Random = Random.Range(0, 2);
-        GameObject tempdugvat = obj.GetObjectInPooled(NameOfEnemy);
-        tempdugvat.transform.position = ListPosActiveEnemy[_Random].position;
+        GameObject car = obj.GetObjectInPooled(NameOfEnemy);
+        car.transform.position = ListPosActiveEnemy[_Random].position;
         // Parenting the car under the auto-mover makes it scroll with the group.
-        tempdugvat.transform.parent = ParrrentAutomove.transform;
-        tempdugvat.GetComponent<CYVIDOR_RacingCars_EnemDisable>().SetActiveAllObj();
-        tempdugvat.SetActive(true);
-        temp = tempdugvat;
+        car.transform.parent = ParrrentAutomove.transform;
+        car.GetComponent<CYVIDOR_RacingCars_EnemDisable>().SetActiveAllObj();
+        car.SetActive(true);
+        _LastCar = car;
     }
     public void SetIsStopEnemy(bool _Status) {
         StopActiveCar = _Status;

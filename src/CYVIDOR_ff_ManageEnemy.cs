@@ -86,19 +86,19 @@ public class CYVIDOR_ff_ManageEnemy : MonoBehaviour {
 
 		List<GameObject> MyGameObj = new List<GameObject> ();
 		// Number of gaps to open in the wave, from 1 to one fewer than the number of spawn points.
-		int _Number = Random.Range (1, ListPostEnemy.Length);
-		List<int> _Random = new List<int> ();
-		for (int i = 0; i < _Number; i++) {
+		int _NumberGaps = Random.Range (1, ListPostEnemy.Length);
+		List<int> _Gaps = new List<int> ();
+		for (int i = 0; i < _NumberGaps; i++) {
 			// Picks distinct indices below Length-1, so the last spawn point is never chosen; with
 			// too few candidates this loop never ends.
 			int _Query = Random.Range (0, ListPostEnemy.Length-1);
 			do
 			{
-				while (_Random.Contains (_Query)) {
+				while (_Gaps.Contains (_Query)) {
 				_Query = Random.Range (0, ListPostEnemy.Length-1);
 				}
-			} while (_Random.Contains (_Query));
-			_Random.Add (_Query);
+			} while (_Gaps.Contains (_Query));
+			_Gaps.Add (_Query);
 		}
 
 		// Fills every spawn point first, then turns some off to leave gaps.
@@ -113,8 +113,8 @@ public class CYVIDOR_ff_ManageEnemy : MonoBehaviour {
 		// From the last spawn point back, so a removal from MyGameObj shifts only entries already
 		// passed and index i is still spawn point i.
 		for (int i = ListPostEnemy.Length - 1; i >= 0; i--) {
-			for (int j = 0; j < _Random.Count; j++) {
-				if (i == _Random [j]) {
+			for (int j = 0; j < _Gaps.Count; j++) {
+				if (i == _Gaps [j]) {
 					if (i < MyGameObj.Count) {
 						if (MyGameObj [i] != null) {
 							MyGameObj [i].gameObject.SetActive (false);
@@ -126,6 +126,6 @@ public class CYVIDOR_ff_ManageEnemy : MonoBehaviour {
 			}
 	
 		}
-		_Random.Clear ();
+		_Gaps.Clear ();
 	}
 }

@@ -13,9 +13,9 @@ public class DestroyChildScript : MonoBehaviour
     }
     public void _DestroyGameObj(float time)
     {
-        StartCoroutine(DelsyDestroyO(time));
+        StartCoroutine(DelayDestroy(time));
     }
-    IEnumerator DelsyDestroyO(float v)
+    IEnumerator DelayDestroy(float v)
     {
         GetComponentInChildren<ChangeAlphaColor>().enabled = true;
         // Realtime wait so the countdown still runs while timeScale is 0.

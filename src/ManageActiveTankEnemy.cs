@@ -46,16 +46,16 @@ public class ManageActiveTankEnemy : MonoBehaviour {
     /// </summary>
     int GetNumberTankActive()
     {
-        int countEnamy = 0;
+        int countEnemy = 0;
         GameObject[] ListGoEnemy = GameObject.FindGameObjectsWithTag("Enemy");
         for (int i = 0; i < ListGoEnemy.Length; i++)
         {
             if (ListGoEnemy[i].activeSelf == true)
             {
-                countEnamy += 1;
+                countEnemy += 1;
             }
         }
-        return countEnamy;
+        return countEnemy;
     }    
     void UpdateSpeedAllEnemy(float speed)
     {

@@ -305,14 +305,14 @@ public class ManageAllGame : MonoBehaviour {
             foreach (GameObject g in TempBullet)
                 g.SetActive(false);
         }
-        GameObject[] TempBulletEnder = GameObject.FindGameObjectsWithTag("BulletEnemy");
-        if (TempBulletEnder != null) {
-            foreach (GameObject g in TempBulletEnder)
+        GameObject[] TempBulletEnemy = GameObject.FindGameObjectsWithTag("BulletEnemy");
+        if (TempBulletEnemy != null) {
+            foreach (GameObject g in TempBulletEnemy)
                 g.SetActive(false);
         }
-        GameObject[] TempBulletEnder1 = GameObject.FindGameObjectsWithTag("BulletEnemy_fireflies");
-        if (TempBulletEnder1 != null) {
-            foreach (GameObject g in TempBulletEnder1)
+        GameObject[] TempBulletFireflies = GameObject.FindGameObjectsWithTag("BulletEnemy_fireflies");
+        if (TempBulletFireflies != null) {
+            foreach (GameObject g in TempBulletFireflies)
                 g.SetActive(false);
         }
         GameObject[] Tempsnake = GameObject.FindGameObjectsWithTag("Snake");

@@ -7,17 +7,17 @@ using UnityEngine;
 public class dungnhapnhay : MonoBehaviour {
 
     public GameObject PlayerTank;
-    private GridMove _G;
+    private GridMove _Grid;
     private ChangeAlphaColor _Change;
     // Use this for initialization
     void Start () {
-        _G = PlayerTank.GetComponent<GridMove>();
+        _Grid = PlayerTank.GetComponent<GridMove>();
         _Change = GetComponent<ChangeAlphaColor>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        if (_G.isMoving) {
+        if (_Grid.isMoving) {
             _Change.count = 0;
             _Change.IsStop = true;
         } else
